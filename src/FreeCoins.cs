@@ -36,6 +36,7 @@ public class FreeCoins : MonoBehaviour
 
     public void WatchVideo()
     {
+        AdsManager.Instance.ShowFacebookInterstitialforreward();
     }
 
 }

@@ -200,11 +200,12 @@ public class gameplay1 : MonoBehaviour
             pointsalert.SetActive(true);
             StartCoroutine("failcall");
         }
-        // At 1000 or more complete1 is set after 1.5 seconds, but only complete is checked on line
-        // 141 to load the end scene.
+        // At 1000 or more complete1 and complete are set after 1.5 seconds; complete loads the end
+        // scene, where complete1 shows the free-drive result.
         if(s1>=1000)
         {
             StartCoroutine("complete1call");
+            StartCoroutine("completecall");
         }
 
     }
