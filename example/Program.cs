@@ -98,7 +98,7 @@ public static class Program
             Scripts(typeof(failcomplete));
         if (scene.StartsWith("gameplay"))
         {
-            player = new GameObject("player") { tag = "Player" };
+            player = new GameObject("player");
             player.AddComponent(scene == "gameplayparking" ? typeof(gameplay) : typeof(gameplay1));
             player.AddComponent<RCC_CarControllerV3>();
             player.AddComponent<Rigidbody>();

@@ -10,16 +10,13 @@ public class stay : MonoBehaviour
 
     void OnTriggerStay(Collider col)
     {
-        if (col.gameObject.tag == "Player")
+        if (gameplay.notpark)
         {
-            if (gameplay.notpark)
-            {
-                alert = true;
-            }
-            else
-            {
-                gameplay.complete = true;
-            }
+            alert = true;
+        }
+        else
+        {
+            gameplay.complete = true;
         }
     }
 }
