@@ -56,13 +56,13 @@ public static class Program
                 RCC_CarControllerV3.myspeed = value;
                 break;
             case "enter" when player != null && arg != null:
-                inside.Add(Thing(arg, typeof(Collider)));
-                Touch(Thing(arg, typeof(Collider)), "OnTriggerEnter");
-                Frames(1);
-                break;
             case "exit" when player != null && arg != null:
-                inside.Remove(Thing(arg, typeof(Collider)));
-                Touch(Thing(arg, typeof(Collider)), "OnTriggerExit");
+                var zone = Thing(arg, typeof(Collider));
+                if (words[0] == "enter")
+                    inside.Add(zone);
+                else
+                    inside.Remove(zone);
+                Touch(zone, words[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit");
                 Frames(1);
                 break;
             case "hit" when player != null && arg != null:
