@@ -159,10 +159,13 @@ public static class Program
     static bool Tap(string name)
     {
         var flags = BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly;
-        var script = Engine.objects.SelectMany(o => o.components.OfType<MonoBehaviour>())
-            .FirstOrDefault(s => s.GetType().GetMethod(name, flags, Type.EmptyTypes) != null);
-        script?.GetType().GetMethod(name, flags, Type.EmptyTypes).Invoke(script, null);
-        return script != null;
+        foreach (var script in Engine.objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList())
+            if (script.GetType().GetMethod(name, flags, Type.EmptyTypes) is MethodInfo button)
+            {
+                button.Invoke(script, null);
+                return true;
+            }
+        return false;
     }
 
     /// <summary>Runs frames, 60 a second, and one more after a scene load so the new scene has started.</summary>
