@@ -115,6 +115,7 @@ public static class Program
             var generator = (SceneGenerator)Scripts(typeof(SceneGenerator), typeof(TSTrafficLightGroupManager));
             generator.car = player;
             generator.environment1 = new GameObject("environment1");
+            generator.environment1.AddComponent<moveforward>().gameObject.AddComponent<Collider>();
             Engine.objects.Remove(generator.environment1);
         }
         foreach (var script in Engine.objects.ToList().SelectMany(o => o.components.OfType<MonoBehaviour>()))

@@ -428,8 +428,7 @@ public class GameTests
         FreeDrive();
         Do("enter fuelfill");
         Program.Find("player").transform.position = new Vector3(-300, 0, 0);
-        moveforward.environmentCheck = true;
-        Do("wait 0.1");
+        Do("enter environment1(Clone)", "wait 0.1");
         var chunks = Engine.objects.Where(o => o.name == "environment1(Clone)").Select(o => o.transform.position.x);
         Assert.Equal(new[] { 0f, -459f }, chunks);
         Do("wait 89.5");
