@@ -46,6 +46,9 @@ public static class Program
         var number = float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out var value);
         switch (words.FirstOrDefault())
         {
+            case "click" when arg != null && Refused(arg):
+                Console.WriteLine(arg + " can't be tapped: it is hidden or locked");
+                break;
             case "click" when arg != null && Tap(arg):
                 Frames(1);
                 break;
@@ -139,15 +142,12 @@ public static class Program
         return made;
     }
 
-    /// <summary>The scene's object of that name, or a new one tagged with it that has the component.</summary>
+    /// <summary>The scene's object of that name, or a new one tagged with it; given the component if it lacks it.</summary>
     static GameObject Thing(string name, Type component)
     {
-        var thing = Find(name);
-        if (thing == null)
-        {
-            thing = new GameObject(name) { tag = name };
+        var thing = Find(name) ?? new GameObject(name) { tag = name };
+        if (!thing.components.Any(component.IsInstanceOfType))
             thing.AddComponent(component);
-        }
         return thing;
     }
 
@@ -156,6 +156,11 @@ public static class Program
         player.SendMessage(message, zone.GetComponent<Collider>());
         zone.SendMessage(message, player.GetComponent<Collider>());
     }
+
+    /// <summary>A button whose NAME + "btn" object is hidden, or a level button whose lock is shown.</summary>
+    static bool Refused(string name) =>
+        Find(name + "btn")?.activeInHierarchy == false ||
+        name.StartsWith("level") && Find("lock" + name.Substring(5))?.activeInHierarchy == true;
 
     static bool Tap(string name)
     {
@@ -194,6 +199,8 @@ public static class Program
                 line += " turned " + shownObject.transform.localEulerAngles;
             if (shownObject.GetComponent<Text>() is Text text)
                 line += " \"" + text.text + "\"";
+            if (shownObject.GetComponent<Image>() is Image image)
+                line += " fill " + image.fillAmount.ToString("0.##", CultureInfo.InvariantCulture);
             Console.WriteLine(line);
         }
         Console.WriteLine("prefs " + string.Join(", ", PlayerPrefs.saved.Select(p => p.Key + "=" + p.Value)));

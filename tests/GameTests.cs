@@ -33,6 +33,12 @@ public class GameTests
     static string Label => Program.Find("checkpoint").GetComponent<Text>().text;
     static Vector3 At(string name) => Program.Find(name).transform.position;
     static bool Frozen => Program.Find("player").GetComponent<Rigidbody>().isKinematic;
+    static void Unlock(int level)
+    {
+        PlayerPrefs.SetInt("l" + (level - 1), 1);
+        Program.Start();
+    }
+
     static void Parking(int level) => Do("click parkingfunction", "click level" + level, "click malefunction", "wait 4");
     static void FreeDrive() => Do("click freedrive", "click malefunction", "wait 4");
     static void Cross(string colour) =>
@@ -129,7 +135,10 @@ public class GameTests
     [Fact]
     public void LevelPickOpensCharacterPanelAndPagesStopAtTheEnds()
     {
-        Do("click parkingfunction", "click level5");
+        Unlock(5);
+        Do("click parkingfunction", "click level7");
+        Assert.True(!levelselection.lvl7 && !On("charpanel") && On("levelspanel"));
+        Do("click level5");
         Assert.True(levelselection.lvl5 && On("charpanel") && !On("levelspanel"));
         Do("click next", "click next", "click next", "click next");
         Assert.True(On("p4") && !On("p3") && !On("p1"));
@@ -175,8 +184,10 @@ public class GameTests
     [Fact]
     public void CarSelectFlagsTheShownCarAndBackReturnsToMenu()
     {
-        PlayerPrefs.SetInt("u1", 1);
         Do("click play", "click next", "click select");
+        Assert.True(Scene == "carselection" && On("car2") && !Car.c2);
+        PlayerPrefs.SetInt("u1", 1);
+        Do("click previous", "click next", "click select");
         Assert.True(Car.c2 && !Car.c1 && !Car.c3 && !Car.c4);
         Assert.Equal("mainmenu", Scene);
         Do("click play", "click back");
@@ -228,6 +239,7 @@ public class GameTests
     [Fact]
     public void RunStartsWithChosenCharacterCarAndLevelPose()
     {
+        Unlock(3);
         Do("click play", "click select", "click parkingfunction", "click level3", "click femalefunction", "wait 4");
         Assert.Equal("gameplayparking", Scene);
         Assert.True(On("cfemale") && !On("cmale") && On("car1") && !On("car2") && On("level3") && !On("level1"));
@@ -340,10 +352,11 @@ public class GameTests
     [Fact]
     public void ParkingWithNoRuleBrokenCompletesAndSavesOnlyThatLevel()
     {
+        Unlock(7);
         Parking(7);
         Do("enter parking", "wait 0.1");
         Assert.True(Scene == "failcomplete" && On("complete"));
-        Assert.Equal(new[] { "l7" }, PlayerPrefs.saved.Keys);
+        Assert.Equal(new[] { "l6", "l7" }, PlayerPrefs.saved.Keys);
         Do("click next");
         Assert.False(On("lock8"));
     }
