@@ -121,7 +121,7 @@ public static class Program
             generator.environment1.AddComponent<moveforward>().gameObject.AddComponent<Collider>();
             Engine.objects.Remove(generator.environment1);
         }
-        foreach (var script in Engine.objects.ToList().SelectMany(o => o.components.OfType<MonoBehaviour>()))
+        foreach (var script in Engine.Scripts())
             foreach (var field in script.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
                 if (field.GetValue(script) == null && field.FieldType == typeof(GameObject))
                     field.SetValue(script, Find(field.Name) ?? Made(field.Name, false));
@@ -165,7 +165,7 @@ public static class Program
     static bool Tap(string name)
     {
         var flags = BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly;
-        foreach (var script in Engine.objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList())
+        foreach (var script in Engine.Scripts())
             if (script.GetType().GetMethod(name, flags, Type.EmptyTypes) is MethodInfo button)
             {
                 button.Invoke(script, null);

@@ -63,7 +63,7 @@ namespace UnityEngine
             return false;
         }
 
-        static List<MonoBehaviour> Scripts() => objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+        internal static List<MonoBehaviour> Scripts() => objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 
         internal static void After(float seconds, MonoBehaviour owner, Action run) =>
             timers.Add(new Timer { at = time + seconds, owner = owner, run = run });
