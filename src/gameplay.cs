@@ -125,8 +125,8 @@ public class gameplay : MonoBehaviour
 			this.transform.localEulerAngles = new Vector3(0,180,0);
 			cmale.transform.position = new Vector3(1073.54f,20.93f, 1015.28f);
 			cmale.transform.localEulerAngles = new Vector3(0,-146.047f,0);
-			cfemale.transform.position = new Vector3(1073.54f,20.16573f, 1015.28f);
-			cfemale.transform.localEulerAngles = new Vector3(0,20.93f,0);
+			cfemale.transform.position = new Vector3(1073.54f,20.93f, 1015.28f);
+			cfemale.transform.localEulerAngles = new Vector3(0,-146.047f,0);
 			level3.SetActive(true);
 		}
 		if(levelselection.lvl4)
@@ -389,7 +389,7 @@ public class gameplay : MonoBehaviour
 			StartCoroutine ("failcall");
 		}
 		// policeend lets only the first traffic crash start the police sequence. Later crashes are
-		// ignored until policescenecall clears it.
+		// ignored for the rest of the run.
 		if(!policeend)
 		{
 			if(col.gameObject.tag == "TrafficCar")
@@ -541,8 +541,8 @@ public class gameplay : MonoBehaviour
 		{
 			// The zone is renamed on exit too, and tag50call restores it after 10.5 s. This stops
 			// the same sign from scoring again right after leaving it.
-			soundlimit50.gameObject.tag = "Untaggedlimit50";
-			StartCoroutine ("tag50call");
+			col.gameObject.tag = "Untaggedlimit50";
+			StartCoroutine ("tag50call", col.gameObject);
 			pointslimitcall = true;
 			StartCoroutine ("numberlimitcall");
 			if(Getpointslimit)
@@ -554,8 +554,8 @@ public class gameplay : MonoBehaviour
 		}
 		if(col.gameObject.tag == "limit65")
 		{
-			soundlimit50.gameObject.tag = "Untaggedlimit65";
-			StartCoroutine ("tag65call");
+			col.gameObject.tag = "Untaggedlimit65";
+			StartCoroutine ("tag65call", col.gameObject);
 			pointslimitcall = true;
 			StartCoroutine ("numberlimitcall");
 			if(Getpointslimit)
@@ -567,8 +567,8 @@ public class gameplay : MonoBehaviour
 		}
 		if(col.gameObject.tag == "limit30")
 		{
-			soundlimit50.gameObject.tag = "Untaggedlimit30";
-			StartCoroutine ("tag30call");
+			col.gameObject.tag = "Untaggedlimit30";
+			StartCoroutine ("tag30call", col.gameObject);
 			pointslimitcall = true;
 			StartCoroutine ("numberlimitcall");
 			if(Getpointslimit)
@@ -581,15 +581,15 @@ public class gameplay : MonoBehaviour
 		// Leaving an already renamed zone still schedules its tag to be restored.
 		if(col.gameObject.tag == "Untaggedlimit50")
 		{
-			StartCoroutine ("tag50call");
+			StartCoroutine ("tag50call", col.gameObject);
 		}
 		if(col.gameObject.tag == "Untaggedlimit65")
 		{
-			StartCoroutine ("tag65call");
+			StartCoroutine ("tag65call", col.gameObject);
 		}
 		if(col.gameObject.tag == "Untaggedlimit30")
 		{
-			StartCoroutine ("tag30call");
+			StartCoroutine ("tag30call", col.gameObject);
 		}
 	}
 
@@ -639,13 +639,11 @@ public class gameplay : MonoBehaviour
 		if(characterselection.female){femalepolicecar.SetActive(true);}
 		rcccam.SetActive (false);mirror.SetActive(false);
 		finetxt.SetActive (true);
-		// Clearing policeend here lets a second traffic crash start the sequence again before the
-		// fail fires.
 		if(policeend)
 		{
 			Ntxt200.SetActive (true);
 			points = -500;
-			pointsupdate = true;policeend = false;
+			pointsupdate = true;
 		}
 		StartCoroutine ("policefailcall");
 	}
@@ -667,20 +665,20 @@ public class gameplay : MonoBehaviour
 	/// 10.5 s is longer than the 1.5 s lockout in numberlimitcall. A zone only becomes active again
 	/// well after the car has left it.
 	/// </summary>
-	IEnumerator tag50call()
+	IEnumerator tag50call(GameObject zone)
 	{
 		yield return new WaitForSeconds (10.5f);
-		soundlimit50.gameObject.tag = "limit50";
+		zone.tag = "limit50";
 	}
-	IEnumerator tag65call()
+	IEnumerator tag65call(GameObject zone)
 	{
 		yield return new WaitForSeconds (10.5f);
-		soundlimit50.gameObject.tag = "limit65";
+		zone.tag = "limit65";
 	}
-	IEnumerator tag30call()
+	IEnumerator tag30call(GameObject zone)
 	{
 		yield return new WaitForSeconds (10.5f);
-		soundlimit50.gameObject.tag = "limit30";
+		zone.tag = "limit30";
 	}
 
 	IEnumerator alertoffcall()

@@ -222,8 +222,8 @@ public class gameplay1 : MonoBehaviour
             gameObject.transform.GetComponent<Rigidbody>().isKinematic = true;
             StartCoroutine("failcall");
         }
-        // policeend stops a second traffic hit from restarting the police sequence before the
-        // 500-point fine has been applied.
+        // policeend stops a second traffic hit from restarting the police sequence for the rest of
+        // the run.
         if(policeend == false)
         {
             if (col.gameObject.tag == "TrafficCar")
@@ -420,10 +420,8 @@ public class gameplay1 : MonoBehaviour
         // restored 10.5 seconds later by tag50call.
         if (col.gameObject.tag == "limit50")
         {
-            // Uses the shared remembered zone rather than col, so it assumes the zone being left
-            // is the one last stayed in.
-            soundlimit50.gameObject.tag = "Untaggedlimit50";
-            StartCoroutine("tag50call");
+            col.gameObject.tag = "Untaggedlimit50";
+            StartCoroutine("tag50call", col.gameObject);
             pointslimitcall = true;
             StartCoroutine("numberlimitcall");
             if (Getpointslimit)
@@ -436,8 +434,8 @@ public class gameplay1 : MonoBehaviour
         }
         if (col.gameObject.tag == "limit65")
         {
-            soundlimit50.gameObject.tag = "Untaggedlimit65";
-            StartCoroutine("tag65call");
+            col.gameObject.tag = "Untaggedlimit65";
+            StartCoroutine("tag65call", col.gameObject);
             pointslimitcall = true;
             StartCoroutine("numberlimitcall");
             if (Getpointslimit)
@@ -450,8 +448,8 @@ public class gameplay1 : MonoBehaviour
         }
         if (col.gameObject.tag == "limit30")
         {
-            soundlimit50.gameObject.tag = "Untaggedlimit30";
-            StartCoroutine("tag30call");
+            col.gameObject.tag = "Untaggedlimit30";
+            StartCoroutine("tag30call", col.gameObject);
             pointslimitcall = true;
             StartCoroutine("numberlimitcall");
             if (Getpointslimit)
@@ -465,15 +463,15 @@ public class gameplay1 : MonoBehaviour
         // A zone that was already retagged for speeding only needs its tag restored on exit.
         if (col.gameObject.tag == "Untaggedlimit50")
         {
-            StartCoroutine("tag50call");
+            StartCoroutine("tag50call", col.gameObject);
         }
         if (col.gameObject.tag == "Untaggedlimit65")
         {
-            StartCoroutine("tag65call");
+            StartCoroutine("tag65call", col.gameObject);
         }
         if (col.gameObject.tag == "Untaggedlimit30")
         {
-            StartCoroutine("tag30call");
+            StartCoroutine("tag30call", col.gameObject);
         }
         // Re-arms the footpath charge 2 seconds after leaving.
         if (col.gameObject.tag == "footpath")
@@ -561,7 +559,6 @@ public class gameplay1 : MonoBehaviour
             Ntxt200.SetActive(true);
             points = -500;
             pointsupdate = true;
-            policeend = false;
         }
         // The run then fails after a further 5 seconds.
         StartCoroutine("policefailcall");
@@ -591,23 +588,23 @@ public class gameplay1 : MonoBehaviour
     }
 
     /// <summary>
-    /// All three restore coroutines write to the shared soundlimit50 field, so a newer zone entered
-    /// within 10.5 seconds receives the restored tag.
+    /// Each restore coroutine is handed the zone that was left, so zones passed within 10.5 seconds
+    /// of each other each get their own tag back.
     /// </summary>
-    IEnumerator tag50call()
+    IEnumerator tag50call(GameObject zone)
     {
         yield return new WaitForSeconds(10.5f);
-        soundlimit50.gameObject.tag = "limit50";
+        zone.tag = "limit50";
     }
-    IEnumerator tag65call()
+    IEnumerator tag65call(GameObject zone)
     {
         yield return new WaitForSeconds(10.5f);
-        soundlimit50.gameObject.tag = "limit65";
+        zone.tag = "limit65";
     }
-    IEnumerator tag30call()
+    IEnumerator tag30call(GameObject zone)
     {
         yield return new WaitForSeconds(10.5f);
-        soundlimit50.gameObject.tag = "limit30";
+        zone.tag = "limit30";
     }
 
     IEnumerator numberscall()

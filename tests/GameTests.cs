@@ -282,13 +282,18 @@ public class GameTests
     }
 
     [Fact]
-    public void LeftZoneIsRetaggedFor10Point5Seconds()
+    public void EachLeftZoneIsRetaggedFor10Point5Seconds()
     {
-        Parking(1);
-        Do("enter limit50", "exit limit50", "wait 10.3");
-        Assert.Equal("Untaggedlimit50", Program.Find("limit50").tag);
-        Do("wait 0.3");
-        Assert.Equal("limit50", Program.Find("limit50").tag);
+        foreach (var start in new Action[] { () => Parking(1), FreeDrive })
+        {
+            Program.Start();
+            start();
+            Do("enter limit50", "exit limit50", "wait 2", "enter limit65", "exit limit65", "wait 8.3");
+            Assert.Equal("Untaggedlimit50", Program.Find("limit50").tag);
+            Do("wait 0.3");
+            Assert.Equal("limit50", Program.Find("limit50").tag);
+            Assert.Equal("Untaggedlimit65", Program.Find("limit65").tag);
+        }
     }
 
     [Fact]

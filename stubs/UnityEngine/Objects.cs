@@ -114,6 +114,7 @@ namespace UnityEngine
         internal bool started;
 
         public void StartCoroutine(string methodName) => Engine.Step(this, (IEnumerator)Call(methodName));
+        public void StartCoroutine(string methodName, object value) => Engine.Step(this, (IEnumerator)Call(methodName, value));
         public void Invoke(string methodName, float time) => Engine.After(time, this, () => Call(methodName));
 
         internal object Call(string methodName, params object[] args) =>
