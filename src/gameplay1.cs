@@ -77,7 +77,7 @@ public class gameplay1 : MonoBehaviour
         // Pause leaves timeScale at 0.01, so it is restored here in case the scene was reloaded
         // from the pause panel.
         Time.timeScale = 1f;
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         // Parenting the spawner to the player makes the traffic follow the car.
         traficspawner.transform.parent = gameObject.transform;
         fail = false;

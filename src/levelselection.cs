@@ -58,7 +58,7 @@ public class levelselection : MonoBehaviour
     void Start()
     {
         Time.timeScale = 1f;
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         // Saved key lN set to 1 unlocks level N+1; level 1 is never locked. A missing key reads as
         // 0, so the level stays locked.
         if (PlayerPrefs.GetInt("l1") == 1)

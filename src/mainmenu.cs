@@ -24,7 +24,7 @@ public class mainmenu : MonoBehaviour
     void Start()
     {
         Time.timeScale = 1f;
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         mute.SetActive(false);
         sound.SetActive(true);
     }

@@ -18,7 +18,7 @@ public class modeselection : MonoBehaviour
     void Start()
     {
         Time.timeScale = 1f;
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         free = false;
         parking = false;
     }
