@@ -352,11 +352,10 @@ public class gameplay : MonoBehaviour
 		// highscore of 300 and points of -100 store 200, and s1 drops by 100.
 		if(pointsupdate)
 		{
-			// The stored highscore is a running sum across runs, not a best single score.
-			float a = PlayerPrefs.GetFloat ("highscore");
 			s1 += points;
 			checkpoint.text = s1.ToString ();
-			s = points + a;
+			// The stored highscore is a running sum across runs, not a best single score.
+			s = points + PlayerPrefs.GetFloat ("highscore");
 			PlayerPrefs.SetFloat("highscore",s);
 			pointsupdate = false;
 		}

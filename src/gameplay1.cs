@@ -185,11 +185,10 @@ public class gameplay1 : MonoBehaviour
         // -100 give s1 -= 100 and a stored high score of 200.
         if (pointsupdate)
         {
-            // The stored value is a running sum of every event, so penalties can lower it.
-            float highscore = PlayerPrefs.GetFloat("highscore");
             s1 += points;
             checkpoint.text = s1.ToString();
-            s = points + highscore;
+            // The stored value is a running sum of every event, so penalties can lower it.
+            s = points + PlayerPrefs.GetFloat("highscore");
             PlayerPrefs.SetFloat("highscore", s);
             pointsupdate = false;
         }
