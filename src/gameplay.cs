@@ -32,7 +32,7 @@ public class gameplay : MonoBehaviour
 	/// </summary>
 	public static float score,s,s1;
 	public Text checkpoint;
-	GameObject soundlimit50;
+	GameObject limitzone;
 	public GameObject rcccanvas,pausebtn;
 	/// <summary>
 	/// Places the player, character and car for the chosen level and resets the per-run state.
@@ -450,12 +450,12 @@ public class gameplay : MonoBehaviour
 		{
 			if(col.gameObject.tag == "limit50")
 			{
-				soundlimit50 = col.gameObject;
+				limitzone = col.gameObject;
 				// Speeding renames the zone's tag at once, so this branch cannot match again while
 				// the car stays inside. The fine is applied once: -100.
 				if(RCC_CarControllerV3.myspeed > 50)
 				{
-						soundlimit50.gameObject.tag = "Untaggedlimit50"; Lostpointslimit = true;Getpointslimit = false;
+						limitzone.gameObject.tag = "Untaggedlimit50"; Lostpointslimit = true;Getpointslimit = false;
 						if(Lostpointslimit)
 						{
 							StartCoroutine ("taglimitnumberscall");
@@ -470,10 +470,10 @@ public class gameplay : MonoBehaviour
 			}
 			if(col.gameObject.tag == "limit65")
 			{
-				soundlimit50 = col.gameObject;
+				limitzone = col.gameObject;
 				if(RCC_CarControllerV3.myspeed > 65)
 				{
-						soundlimit50.gameObject.tag = "Untaggedlimit65"; Lostpointslimit = true;Getpointslimit = false;
+						limitzone.gameObject.tag = "Untaggedlimit65"; Lostpointslimit = true;Getpointslimit = false;
 						if(Lostpointslimit)
 						{
 							StartCoroutine ("taglimitnumberscall");
@@ -488,10 +488,10 @@ public class gameplay : MonoBehaviour
 			}
 			if(col.gameObject.tag == "limit30")
 			{
-				soundlimit50 = col.gameObject;
+				limitzone = col.gameObject;
 				if(RCC_CarControllerV3.myspeed > 30)
 				{
-						soundlimit50.gameObject.tag = "Untaggedlimit30"; Lostpointslimit = true;Getpointslimit = false;
+						limitzone.gameObject.tag = "Untaggedlimit30"; Lostpointslimit = true;Getpointslimit = false;
 						if(Lostpointslimit)
 						{
 							StartCoroutine ("taglimitnumberscall");

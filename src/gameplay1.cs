@@ -69,7 +69,7 @@ public class gameplay1 : MonoBehaviour
     public GameObject sitmale;
     public GameObject sitfemale;
     public GameObject playercanvas;
-    private GameObject soundlimit50;
+    private GameObject limitzone;
     public GameObject rcccanvas;
     public GameObject pausebtn;
     void Start()
@@ -284,16 +284,16 @@ public class gameplay1 : MonoBehaviour
         { 
             if (col.gameObject.tag == "limit50")
             {
-                // Remembers the zone so its tag can be changed and later restored; all three
-                // limits share this one field.
-                soundlimit50 = col.gameObject;
+                // Remembers the zone so its tag can be changed; all three limits share this one
+                // field.
+                limitzone = col.gameObject;
                 // Speeding removes 100 points once. The zone's tag is changed so it stops matching
                 // the limit test for the rest of this stay.
                 if (RCC_CarControllerV3.myspeed > 50)
                 {
                     // The new tag no longer matches "limit50", which prevents a penalty on every
                     // step.
-                    soundlimit50.gameObject.tag = "Untaggedlimit50";
+                    limitzone.gameObject.tag = "Untaggedlimit50";
                     Lostpointslimit = true;
                     Getpointslimit = false;
                     if (Lostpointslimit == true)
@@ -315,10 +315,10 @@ public class gameplay1 : MonoBehaviour
             }
             if (col.gameObject.tag == "limit65")
             {
-                soundlimit50 = col.gameObject;
+                limitzone = col.gameObject;
                 if (RCC_CarControllerV3.myspeed > 65)
                 {
-                    soundlimit50.gameObject.tag = "Untaggedlimit65";
+                    limitzone.gameObject.tag = "Untaggedlimit65";
                     Lostpointslimit = true;
                     Getpointslimit = false;
                     if (Lostpointslimit == true)
@@ -340,10 +340,10 @@ public class gameplay1 : MonoBehaviour
             }
             if (col.gameObject.tag == "limit30")
             {
-                soundlimit50 = col.gameObject;
+                limitzone = col.gameObject;
                 if (RCC_CarControllerV3.myspeed > 30)
                 {
-                    soundlimit50.gameObject.tag = "Untaggedlimit30";
+                    limitzone.gameObject.tag = "Untaggedlimit30";
                     Lostpointslimit = true;
                     Getpointslimit = false;
                     if (Lostpointslimit == true)
