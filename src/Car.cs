@@ -45,11 +45,12 @@ public class Car : MonoBehaviour
     {
         Time.timeScale = 1;
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
-        // The same stored value is the shown total and the spendable balance. The gameplay.s and
-        // gameplay1.s copies start from it, and the unlock methods below deduct from gameplay.s.
+        // The same stored value is the shown total and the spendable balance. The
+        // gameplay.highscore and gameplay1.highscore copies start from it, and the unlock methods
+        // below deduct from gameplay.highscore.
         highscoretext.text = "" + PlayerPrefs.GetFloat("highscore");
-        gameplay.s = PlayerPrefs.GetFloat("highscore");
-        gameplay1.s = PlayerPrefs.GetFloat("highscore");
+        gameplay.highscore = PlayerPrefs.GetFloat("highscore");
+        gameplay1.highscore = PlayerPrefs.GetFloat("highscore");
         modepanelactive = false;
         c1 = false;
         c2 = false;
@@ -247,13 +248,13 @@ public class Car : MonoBehaviour
     /// </summary>
     public void carunlock1()
     {
-        if (gameplay.s >= 1500)
+        if (gameplay.highscore >= 1500)
         {
             PlayerPrefs.SetInt("u1", 1);
-            gameplay.s -= 1500;
+            gameplay.highscore -= 1500;
             // Writing the balance back at once keeps the spent points even if the player leaves
             // this scene. The label is then re-read from the saved value.
-            PlayerPrefs.SetFloat("highscore", gameplay.s);
+            PlayerPrefs.SetFloat("highscore", gameplay.highscore);
             highscoretext.text = "" + PlayerPrefs.GetFloat("highscore");
             cl1.SetActive(false);
             selectbtn.SetActive(true);
@@ -266,11 +267,11 @@ public class Car : MonoBehaviour
     }
     public void carunlock2()
     {
-        if (gameplay.s >= 2500)
+        if (gameplay.highscore >= 2500)
         {
             PlayerPrefs.SetInt("u2", 1);
-            gameplay.s -= 2500;
-            PlayerPrefs.SetFloat("highscore", gameplay.s);
+            gameplay.highscore -= 2500;
+            PlayerPrefs.SetFloat("highscore", gameplay.highscore);
             highscoretext.text = "" + PlayerPrefs.GetFloat("highscore");
             cl2.SetActive(false);
             selectbtn.SetActive(true);
@@ -282,11 +283,11 @@ public class Car : MonoBehaviour
     }
     public void carunlock3()
     {
-        if (gameplay.s >= 3000)
+        if (gameplay.highscore >= 3000)
         {
             PlayerPrefs.SetInt("u3", 1);
-            gameplay.s -= 3000;
-            PlayerPrefs.SetFloat("highscore", gameplay.s);
+            gameplay.highscore -= 3000;
+            PlayerPrefs.SetFloat("highscore", gameplay.highscore);
             highscoretext.text = "" + PlayerPrefs.GetFloat("highscore");
             cl3.SetActive(false);
             selectbtn.SetActive(true);

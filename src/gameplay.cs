@@ -27,10 +27,10 @@ public class gameplay : MonoBehaviour
 	/// </summary>
 	public static int points = 0;
 	/// <summary>
-	/// s1 is this run's running score shown on screen. s is the stored total after the latest
-	/// event.
+	/// runscore is this run's running score shown on screen. highscore is the stored total after
+	/// the latest event.
 	/// </summary>
-	public static float score,s,s1;
+	public static float score,highscore,runscore;
 	public Text checkpoint;
 	GameObject limitzone;
 	public GameObject rcccanvas,pausebtn;
@@ -54,7 +54,7 @@ public class gameplay : MonoBehaviour
 		sound.SetActive(true);
 		healthincrement = false;policeend = false;
 		pointscall = false;pointslimitcall = false;pointsupdate = false;notpark=false;
-		s1 = 0;
+		runscore = 0;
 		points = 0;
 		Getpointsignal = false;Lostpointsignal = false;Getpointslimit = false;Lostpointslimit = false;
 		healthincrement = false;
@@ -300,7 +300,7 @@ public class gameplay : MonoBehaviour
 			level20.SetActive(true);
 		}
 
-		// Shows 0 at start. After the first event the label shows s1.
+		// Shows 0 at start. After the first event the label shows runscore.
 		checkpoint.text = points.ToString ();
 	}
 
@@ -349,20 +349,20 @@ public class gameplay : MonoBehaviour
 		if(level20.activeInHierarchy && complete){PlayerPrefs.SetInt ("l20",1);}
 
 		// Applies one scoring event exactly once, then clears the flag. Example: a stored
-		// highscore of 300 and points of -100 store 200, and s1 drops by 100.
+		// highscore of 300 and points of -100 store 200, and runscore drops by 100.
 		if(pointsupdate)
 		{
-			s1 += points;
-			checkpoint.text = s1.ToString ();
+			runscore += points;
+			checkpoint.text = runscore.ToString ();
 			// The stored highscore is a running sum across runs, not a best single score.
-			s = points + PlayerPrefs.GetFloat ("highscore");
-			PlayerPrefs.SetFloat("highscore",s);
+			highscore = points + PlayerPrefs.GetFloat ("highscore");
+			PlayerPrefs.SetFloat("highscore",highscore);
 			pointsupdate = false;
 		}
 		// Checked every frame, so the failcall coroutine is started again each frame until the
 		// scene changes. Three -150 signal penalties plus one -100 reach -550 and trigger it. The
 		// -500 crash fine reaches it on its own.
-		if(s1<=-500)
+		if(runscore<=-500)
 		{
 				pointsalert.SetActive (true);
 				StartCoroutine ("failcall");

@@ -30,14 +30,14 @@ public class gameplay1 : MonoBehaviour
     public static bool getpointfootpath;
     public static bool innerfootpathcall;
     public static bool policeend;
-    public static int points;
     /// <summary>
-    /// Set once per score event before pointsupdate is raised; Update adds it to the run total s1
-    /// and to the stored high score.
+    /// Set once per score event before pointsupdate is raised; Update adds it to the run total
+    /// runscore and to the stored high score.
     /// </summary>
+    public static int points;
     public static float score;
-    public static float s;
-    public static float s1;
+    public static float highscore;
+    public static float runscore;
     public Text checkpoint;
     public GameObject cmale;
     public GameObject cfemale;
@@ -96,9 +96,9 @@ public class gameplay1 : MonoBehaviour
         getpointfootpath = false;
         innerfootpathcall = false;
         pointscall = false;
-        // s1 is the run total shown on screen; it restarts at zero on every load, while the stored
-        // high score does not.
-        s1 = 0;
+        // runscore is the run total shown on screen; it restarts at zero on every load, while the
+        // stored high score does not.
+        runscore = 0;
         points = 0;
         //Sound
         mute.SetActive(false);
@@ -182,26 +182,26 @@ public class gameplay1 : MonoBehaviour
 
         }
         // Applies a pending score event exactly once. Example: a high score of 300 and points of
-        // -100 give s1 -= 100 and a stored high score of 200.
+        // -100 give runscore -= 100 and a stored high score of 200.
         if (pointsupdate)
         {
-            s1 += points;
-            checkpoint.text = s1.ToString();
+            runscore += points;
+            checkpoint.text = runscore.ToString();
             // The stored value is a running sum of every event, so penalties can lower it.
-            s = points + PlayerPrefs.GetFloat("highscore");
-            PlayerPrefs.SetFloat("highscore", s);
+            highscore = points + PlayerPrefs.GetFloat("highscore");
+            PlayerPrefs.SetFloat("highscore", highscore);
             pointsupdate = false;
         }
-        // At -500 or below the run fails after 3 seconds; because s1 stays there, a new coroutine
-        // starts on every frame.
-        if (s1 <=-500)
+        // At -500 or below the run fails after 3 seconds; because runscore stays there, a new
+        // coroutine starts on every frame.
+        if (runscore <=-500)
         {
             pointsalert.SetActive(true);
             StartCoroutine("failcall");
         }
         // At 1000 or more complete1 and complete are set after 1.5 seconds; complete loads the end
         // scene, where complete1 shows the free-drive result.
-        if(s1>=1000)
+        if(runscore>=1000)
         {
             StartCoroutine("complete1call");
             StartCoroutine("completecall");
