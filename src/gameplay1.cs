@@ -158,17 +158,17 @@ public class gameplay1 : MonoBehaviour
         {
             SceneManager.LoadScene("failcomplete");
         }
-        // healthbar sets s1 when fuel is empty and s2 while fuel remains; each is consumed once
-        // here to freeze or release the body.
-        if (healthbar.s1)
+        // healthbar sets fuelempty when fuel is empty and fuelleft while fuel remains; each is
+        // consumed once here to freeze or release the body.
+        if (healthbar.fuelempty)
         {
             gameObject.transform.GetComponent<Rigidbody>().isKinematic = true;
-            healthbar.s1 = false;
+            healthbar.fuelempty = false;
         }
-        if (healthbar.s2)
+        if (healthbar.fuelleft)
         {
             gameObject.transform.GetComponent<Rigidbody>().isKinematic = false;
-            healthbar.s2 = false;
+            healthbar.fuelleft = false;
         }
         if (healthincrement)
         {

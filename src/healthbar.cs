@@ -12,15 +12,15 @@ public class healthbar : MonoBehaviour
     private Image healthBar;
     private float maxhealth = 100;
     public static float health;
-    public static bool s1;
-    public static bool s2;
+    public static bool fuelempty;
+    public static bool fuelleft;
     public GameObject fueltext;
     void Start()
     {
         healthBar = GetComponent<Image>();
         health = maxhealth;
-        s1 = false;
-        s2 = false;
+        fuelempty = false;
+        fuelleft = false;
     }
 
     // Update is called once per frame
@@ -29,17 +29,17 @@ public class healthbar : MonoBehaviour
         healthBar.fillAmount = health / maxhealth;
         // The drain is per frame, not per second; 100 units last 5000 frames.
         health -= 0.02f;
-        // This keeps firing on every frame while empty, so s1 and a new fail coroutine are raised
-        // each frame.
+        // This keeps firing on every frame while empty, so fuelempty and a new fail coroutine are
+        // raised each frame.
         if (healthBar.fillAmount <=0)
         {
-            s1 = true;
+            fuelempty = true;
             fueltext.SetActive(true);
             StartCoroutine("failcall");
         }
        if(healthBar.fillAmount>0)
         {
-            s2 = true;
+            fuelleft = true;
         }
     }
 
