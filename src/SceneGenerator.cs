@@ -13,8 +13,8 @@
         if (moveforward.environmentCheck)
         {
             transform.position = new Vector3(0, 0, 0);
-            var yourInstance = Instantiate(environment1, transform.position, Quaternion.identity);
-            Destroy(yourInstance, 90);
+            var chunk = Instantiate(environment1, transform.position, Quaternion.identity);
+            Destroy(chunk, 90);
             moveforward.environmentCheck = false;
         }
             
@@ -29,8 +29,8 @@
         {
             
             transform.position = new Vector3(car.transform.position.x-159, 0,0);
-            var yourInstance = Instantiate(environment1, transform.position, Quaternion.identity);
-            Destroy(yourInstance, 90);
+            var chunk = Instantiate(environment1, transform.position, Quaternion.identity);
+            Destroy(chunk, 90);
             moveforward.environmentCheck = false;  
         }
     }
