@@ -8,8 +8,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Plays the game through the example host, one job of shared/JOBS.md a test, then the rules the
-/// jobs rest on. Each test starts from cleared PlayerPrefs and a fresh load of the first scene.
+/// Plays the game through the example host, one test for each job the game offers, then the rules
+/// the jobs rest on. Each test starts from cleared PlayerPrefs and a fresh load of the first scene.
 /// </summary>
 public class GameTests
 {
